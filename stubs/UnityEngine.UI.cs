@@ -1,0 +1,24 @@
+// Stand-in for Unity's UI and scene loading, which drops the current scene.
+namespace UnityEngine.UI
+{
+    public class Text : Component { public string text; }
+
+    public class Image : Component { public Sprite sprite; }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager {
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            LoadScene(sceneBuildIndex.ToString());
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            Debug.Log("LoadScene " + sceneName);
+            Engine.Scene.Clear();
+            Engine.Routines.Clear();
+        }
+    }
+}
