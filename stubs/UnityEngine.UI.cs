@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI and scene loading, which drops the current scene.
+// Stand-in for Unity's UI, and for scene loading: it logs the scene and drops the current one.
 namespace UnityEngine.UI
 {
     public class Text : Component { public string text; }
