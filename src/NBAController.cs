@@ -24,7 +24,7 @@ public class NBAController : BaseWebviewController {
         }
         else
         {
-            Init("http://webview-host.example/webview?type=" + PlatformName()
+            Init("https://webview-host.example/webview?type=" + PlatformName()
             + "&width=" + Screen.width
             + "&height=" + Screen.height
             + "&package=" + ServerConfig.getPackageName()

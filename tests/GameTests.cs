@@ -45,7 +45,7 @@ public class GameTests {
         PlayerPrefs.SetString("PLAYED", "3");
         Start();
         Assert.Equal(Application.productName, controller.title.text);
-        Assert.Equal("http://webview-host.example/webview?type=ANDROID&width=1080&height=1920&package=com.example.game&played=3", webView.Url);
+        Assert.Equal("https://webview-host.example/webview?type=ANDROID&width=1080&height=1920&package=com.example.game&played=3", webView.Url);
         Assert.StartsWith("We could not establish a connection", CloseText);
         Assert.True(controller.closeButton.activeSelf);
         Assert.False(controller.loading.activeSelf || webView.Shown);
