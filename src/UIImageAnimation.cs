@@ -16,7 +16,7 @@ public class UIImageAnimation : MonoBehaviour {
 
     IEnumerator anim()
     {
-        while (true)
+        while (sprites.Length > 0)
         {
             foreach (var sprite in sprites)
             {

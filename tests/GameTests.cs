@@ -105,11 +105,13 @@ public class GameTests {
     public void LoadingImageCyclesItsSprites()
     {
         Start();
-        var sprites = controller.loading.GetComponent<UIImageAnimation>().sprites;
+        ref var sprites = ref controller.loading.GetComponent<UIImageAnimation>().sprites;
         foreach (var sprite in new[] { sprites[0], sprites[1], sprites[0] })
         {
             Engine.Frame();
             Assert.Same(sprite, controller.loading.GetComponent<Image>().sprite);
         }
+        sprites = [];
+        Assert.True(Task.Run(Engine.Frame).Wait(999));
     }
 }
