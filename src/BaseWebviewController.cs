@@ -23,7 +23,7 @@ public class BaseWebviewController : MonoBehaviour {
         {
             webView.SetUserAgent(agent);
         }
-        var spinner = PlayerPrefs.GetString("SHOW_SPINNER", "false".Trim());
+        var spinner = PlayerPrefs.GetString("SHOW_SPINNER", "false");
         webView.SetShowSpinnerWhileLoading(spinner == "true");
         webView.OnPageStarted += (webView, url) =>
         {
